@@ -45,17 +45,20 @@ public class GameTests
         Load(1);
         // a piece on a shade of another size doesn't count
         Assert.True(Drag(Showing("piece1"), Showing("shade2")));
-        PlacePieces(1);
+        PlacePieces(1, 5);
         Assert.NotNull(Showing("cat name"));
         Wait(2.1f);
         Assert.Null(Showing("cat"));
         Assert.NotNull(Showing("dog"));
-        PlacePieces(6);
-        Time.Frame(0.02f);
+        PlacePieces(6, 9);
+        Wait(2.1f);
+        PlacePieces(10, 10);
         Assert.NotNull(Showing("success panel"));
         Assert.NotNull(Showing("fireflies"));
         var timer = Object.FindObjectOfType<Text>().text;
-        Wait(2);
+        Wait(1.5f);
+        // the finished animal stays
+        Assert.NotNull(Showing("dog"));
         Assert.Equal(timer, Object.FindObjectOfType<Text>().text);
     }
 
@@ -86,9 +89,9 @@ public class GameTests
         Assert.NotNull(Object.FindObjectOfType<PuzzleManager>());
     }
 
-    private static void PlacePieces(int first)
+    private static void PlacePieces(int first, int last)
     {
-        for (var i = first; i < first + 5; i++)
+        for (var i = first; i <= last; i++)
         {
             Assert.True(Drag(Showing("piece" + i), Showing("shade" + i)));
         }

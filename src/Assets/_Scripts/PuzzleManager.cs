@@ -40,9 +40,9 @@ public class PuzzleManager : MonoBehaviour
             case 10:
                 // if 10 pieces dropped set the the second animal text
                 animalsTextObject[1].SetActive(true);
-                StartCoroutine(SetNextAnimal(currentAnimal: 1, NextAnimal: 1));
                 //check if the last piece has been dropped
                 isFinished = true; 
+                StartCoroutine(SetNextAnimal(currentAnimal: 1, NextAnimal: 1));
                 break;
         }
     }
