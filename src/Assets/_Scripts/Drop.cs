@@ -22,21 +22,21 @@ public class Drop : MonoBehaviour, IDropHandler
 
         if(eventData.pointerDrag != null)
         {
-            RectTransform _dragAbleRect =  eventData.pointerDrag.GetComponent<RectTransform>();
-            RectTransform _dropAbleRect = GetComponent<RectTransform>();
+            RectTransform draggableRect =  eventData.pointerDrag.GetComponent<RectTransform>();
+            RectTransform dropRect = GetComponent<RectTransform>();
 
-            Debug.Log("Piece Width " + _dragAbleRect.rect.width);
-            Debug.Log("Shade Width " + _dropAbleRect.rect.width);
+            Debug.Log("Piece Width " + draggableRect.rect.width);
+            Debug.Log("Shade Width " + dropRect.rect.width);
 
             //here we check if the drop item is with the same size as the shape part 
-            if(_dragAbleRect.sizeDelta == GetComponent<RectTransform>().sizeDelta)
+            if(draggableRect.sizeDelta == GetComponent<RectTransform>().sizeDelta)
             {
                 //if so it will place that object exactly where the shadow is
-                CanvasGroup _canvasGroup = eventData.pointerDrag.GetComponent<CanvasGroup>();
+                CanvasGroup canvasGroup = eventData.pointerDrag.GetComponent<CanvasGroup>();
 
-                _dragAbleRect.anchoredPosition = GetComponent<RectTransform>().anchoredPosition; 
+                draggableRect.anchoredPosition = GetComponent<RectTransform>().anchoredPosition; 
                 //set the opacity to full
-                _canvasGroup.alpha = 1f;
+                canvasGroup.alpha = 1f;
                 //it will stop the drag method on that particular object.
                 eventData.dragging = false;
                 FindObjectOfType<AudioManager>().PlayDropPieceSound();
