@@ -34,7 +34,7 @@ public class PuzzleManager : MonoBehaviour
             case 5:
                 // if 5 pieces drop set the first animal text and the second animal image
                 animalsTextObject[0].SetActive(true);
-                StartCoroutine(SetNextAnimal(currentAnimal: 0, NextAnimal: 1));
+                StartCoroutine(SetNextAnimal(currentAnimal: 0, nextAnimal: 1));
                 break;
 
             case 10:
@@ -42,12 +42,12 @@ public class PuzzleManager : MonoBehaviour
                 animalsTextObject[1].SetActive(true);
                 //check if the last piece has been dropped
                 isFinished = true; 
-                StartCoroutine(SetNextAnimal(currentAnimal: 1, NextAnimal: 1));
+                StartCoroutine(SetNextAnimal(currentAnimal: 1, nextAnimal: 1));
                 break;
         }
     }
     
-    IEnumerator SetNextAnimal(int currentAnimal, int NextAnimal)
+    IEnumerator SetNextAnimal(int currentAnimal, int nextAnimal)
     {
         if(isFinished) // the check when the last part of puzzle image is drop 
         {
@@ -65,7 +65,7 @@ public class PuzzleManager : MonoBehaviour
             //wait for another 1 second
             yield return new WaitForSeconds(1f);
             //then make the next animal visible
-            animalsContainer[NextAnimal].SetActive(true);
+            animalsContainer[nextAnimal].SetActive(true);
         }
     }
     public void ShowFailurePanel() => failurePanel.SetActive(true); 
